@@ -46,7 +46,7 @@ namespace AlertDialogs {
         /// btnContinuar_Click
         /// </summary>
         private void btnContinuar_Click(object sender, System.Windows.RoutedEventArgs e) {
-            _resultadoAlerta = LevelKind.Continue;
+            _resultadoAlerta = LevelKind.AlertaResultado_Continuar;
             // This calls the "new" Close through an AlertWindow2 reference, so the animated path
             // runs. A call through a Window reference would bypass it.
             _alerta.Close();
@@ -56,7 +56,7 @@ namespace AlertDialogs {
         /// btnCancelar_Click
         /// </summary>
         private void btnCancelar_Click(object sender, System.Windows.RoutedEventArgs e) {
-            _resultadoAlerta = LevelKind.Cancel;
+            _resultadoAlerta = LevelKind.AlertaResultado_Cancelar;
             _alerta.Close();
         }
         
@@ -64,7 +64,7 @@ namespace AlertDialogs {
         /// btnContinuar_TouchUp
         /// </summary>
         private void btnContinuar_TouchUp(object sender, System.Windows.Input.TouchEventArgs e) {
-            _resultadoAlerta = LevelKind.Continue;
+            _resultadoAlerta = LevelKind.AlertaResultado_Continuar;
             _alerta.Close();
         }
         
@@ -72,7 +72,7 @@ namespace AlertDialogs {
         /// btnCancelar_TouchUp
         /// </summary>
         private void btnCancelar_TouchUp(object sender, System.Windows.Input.TouchEventArgs e) {
-            _resultadoAlerta = LevelKind.Cancel;
+            _resultadoAlerta = LevelKind.AlertaResultado_Cancelar;
             _alerta.Close();
         }
         

@@ -245,10 +245,10 @@ namespace AlertDialogs
             try
             {
                 object content;
-                content = typeof(UIElement).GetProperty(StringTable.aby(2852), BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button, null);
+                content = typeof(UIElement).GetProperty(StringTable.Get(2852), BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button, null);
                 if (content != null)
                 {
-                    MethodInfo getHandlers = content.GetType().GetMethod(StringTable.aby(2889), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                    MethodInfo getHandlers = content.GetType().GetMethod(StringTable.Get(2889), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                     RoutedEventHandlerInfo[] handlers = (RoutedEventHandlerInfo[])getHandlers.Invoke(content, new object[] { ButtonBase.ClickEvent });
                     foreach (RoutedEventHandlerInfo aux in handlers)
                         button.Click -= (RoutedEventHandler)aux.Handler;
@@ -302,7 +302,7 @@ namespace AlertDialogs
                 // Stop drops the fade's end value once it completes, and Completed then closes the
                 // window.
                 this.hideStoryboard.FillBehavior = FillBehavior.Stop;
-                Storyboard.SetTargetProperty(opacityAnimation, new PropertyPath(StringTable.aby(2934), new object[0]));
+                Storyboard.SetTargetProperty(opacityAnimation, new PropertyPath(StringTable.Get(2934), new object[0]));
                 this.hideStoryboard.Children.Add(opacityAnimation);
                 // The fade's end is the only path from AnimateOut to Close when animations are on.
                 this.hideStoryboard.Completed += new EventHandler(sbOcultar_Completed);

@@ -138,5 +138,38 @@ namespace AlertDialogs
                 el.BeginAnimation(FrameworkElement.MarginProperty, null);
             }
         }
+
+        /// <summary>
+        /// Troca um painel por outro: apaga o de origem e, ao fim, mostra o de destino com um efeito de entrada.
+        /// </summary>
+        /// <param name="delay">Início da animação, em milisegundos, como em animarLoad.</param>
+        public static void animacaoFadeOut(FrameworkElement origem, FrameworkElement destino, int margin, double delay)
+        {
+            Duration duracao = new Duration(TimeSpan.FromMilliseconds(150));
+            DoubleAnimation saida = new DoubleAnimation(1, 0, duracao);
+            saida.BeginTime = TimeSpan.FromMilliseconds(delay);
+            saida.Completed += (sender, e) =>
+            {
+                origem.Visibility = Visibility.Hidden;
+                destino.Visibility = Visibility.Visible;
+                destino.BeginAnimation(UIElement.OpacityProperty, new DoubleAnimation(0, 1, duracao));
+                Thickness final = destino.Margin;
+                destino.BeginAnimation(FrameworkElement.MarginProperty, new ThicknessAnimation(
+                    new Thickness(final.Left + margin, final.Top, final.Right - margin, final.Bottom), final, duracao));
+            };
+            origem.BeginAnimation(UIElement.OpacityProperty, saida);
+        }
+
+        /// <summary>
+        /// Remove as animações da troca de painéis, que voltam aos seus valores sem animação.
+        /// </summary>
+        public static void removerAnimacaoFade(FrameworkElement origem, FrameworkElement destino)
+        {
+            foreach (FrameworkElement el in new[] { origem, destino })
+            {
+                el.BeginAnimation(UIElement.OpacityProperty, null);
+                el.BeginAnimation(FrameworkElement.MarginProperty, null);
+            }
+        }
     }
 }

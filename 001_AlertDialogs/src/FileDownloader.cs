@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Net;
@@ -55,6 +56,49 @@ namespace AlertDialogs
         /// Delegate utilizado no evento DownloadCompleted.
         /// </summary>
         public delegate void DownloadCompletedHandler(string filename);
+        #endregion
+
+        #region Métodos
+        /// <summary>
+        /// Baixa o arquivo do endereço (relativo ao web service, ou absoluto) para pasta\arquivo,
+        /// informando o progresso. Em caso de falha, avisa por DownloadFailed e lança a exceção.
+        /// </summary>
+        public void Baixar(string url, string pasta, string arquivo)
+        {
+            arquivoBaixar = Path.Combine(pasta, arquivo);
+            arquivoAtual = arquivo;
+            velocidadeEStempo = Stopwatch.StartNew();
+            try
+            {
+                Directory.CreateDirectory(pasta);
+                using (meuWebClient = new WebClient())
+                using (Stream origem = meuWebClient.OpenRead(new Uri(new Uri(CertificateValidation.Host), url)))
+                using (Stream destino = File.Create(arquivoBaixar))
+                {
+                    long tamanho;
+                    long.TryParse(meuWebClient.ResponseHeaders[HttpResponseHeader.ContentLength], out tamanho);
+                    byte[] buffer = new byte[8192];
+                    long recebidos = 0;
+                    int lidos;
+                    while ((lidos = origem.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        destino.Write(buffer, 0, lidos);
+                        recebidos += lidos;
+                        double segundos = Math.Max(velocidadeEStempo.Elapsed.TotalSeconds, 0.001);
+                        DownloadProgress?.Invoke(arquivoAtual, tamanho > 0 ? (int)(recebidos * 100 / tamanho) : 0,
+                            string.Format("{0:0.0} kb/s", recebidos / 1024d / segundos), string.Format("{0:0.00} MB", tamanho / 1048576d));
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                if (File.Exists(arquivoBaixar))
+                    File.Delete(arquivoBaixar);
+                DownloadFailed?.Invoke(arquivoAtual, e);
+                throw;
+            }
+            DownloadCompleted?.Invoke(arquivoAtual);
+        }
         #endregion
     }
 }

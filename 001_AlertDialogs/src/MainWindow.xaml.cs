@@ -136,7 +136,7 @@ namespace AlertDialogs {
             pgUrl.Append("&OutDomain=1_1&Origem=");
             pgUrl.Append("N");
 
-            sb.Append(k.adk(pgUrl.ToString()));
+            sb.Append(Rijndael.Criptografar(pgUrl.ToString()));
 
             try
             {
@@ -144,7 +144,7 @@ namespace AlertDialogs {
             }
             catch
             {
-                AlertWindow.ShowAlert((Window)this, "Não foi possível acessar o endereço da página: ", "Erro", ItemKind.SIMPLES, StatusKind.ERRO, true);
+                AlertWindow.ShowAlert((Window)this, "Não foi possível acessar o endereço da página: ", "Erro", ItemKind.Erro, StatusKind.Ok, true);
             }
 
             pgUrl.Clear();
@@ -162,7 +162,7 @@ namespace AlertDialogs {
             pgUrl.Append("&OutDomain=1_1&Origem=");
             pgUrl.Append("N");
 
-            sb.Append(k.adk(pgUrl.ToString()));
+            sb.Append(Rijndael.Criptografar(pgUrl.ToString()));
 
             try
             {
@@ -170,7 +170,7 @@ namespace AlertDialogs {
             }
             catch
             {
-                AlertWindow.ShowAlert((Window)this, "Não foi possível acessar o endereço da página: ", "Erro", ItemKind.SIMPLES, StatusKind.ERRO, true);
+                AlertWindow.ShowAlert((Window)this, "Não foi possível acessar o endereço da página: ", "Erro", ItemKind.Erro, StatusKind.Ok, true);
             }
             
             sb.Clear();
@@ -249,7 +249,7 @@ namespace AlertDialogs {
                 try { Directory.Delete(pastaPai, true); }
                 catch { }
 
-                _alerta = AlertWindow.ShowAlertWindow((System.Windows.Window)this, "", "Aguarde baixando arquivos...", StatusKind.ATENCAO, true);
+                _alerta = AlertWindow.ShowAlertWindow((System.Windows.Window)this, "", "Aguarde baixando arquivos...", StatusKind.Nenhum, true);
                 _totalArquivos = AppState.lArquivosProfissional.Count;
                 _lArquivosBaixar = new List<Arquivo>();
                 _lArquivosBaixar.AddRange(AppState.lArquivosProfissional);
@@ -304,7 +304,7 @@ namespace AlertDialogs {
             if (!arquivosValidos)
             {
                 //baixar arquivos do site
-                _alerta = AlertWindow.ShowAlertWindow((System.Windows.Window)this, "", "Aguarde baixando arquivos...", StatusKind.ATENCAO, true);
+                _alerta = AlertWindow.ShowAlertWindow((System.Windows.Window)this, "", "Aguarde baixando arquivos...", StatusKind.Nenhum, true);
                 _totalArquivos = AppState.lArquivosFotolivro.Count;
                 _lArquivosBaixar = new List<Arquivo>();
                 _lArquivosBaixar.AddRange(AppState.lArquivosFotolivro);
@@ -343,7 +343,7 @@ namespace AlertDialogs {
         private void FalhaDownload()
         {
             _alerta.Close();
-            AlertWindow.ShowAlert((Window)this, "Não foi possível baixar os arquivos necessários.", "Atenção", ItemKind.SIMPLES, StatusKind.ERRO, true);
+            AlertWindow.ShowAlert((Window)this, "Não foi possível baixar os arquivos necessários.", "Atenção", ItemKind.Erro, StatusKind.Ok, true);
         }
 
         private void IniciarAplicativo()
@@ -353,14 +353,14 @@ namespace AlertDialogs {
             int num = Enumerable.Count(Enumerable.Where(source, e => e.isProfissional));
             if (num > 1)
             {
-                if (AlertWindow2.Show((System.Windows.Window)this, "Servicos") == ItemKind.COM_CANCELAMENTO)
+                if (AlertWindow2.Show((System.Windows.Window)this, "Servicos") == LevelKind.AlertaResultado_Cancelar)
                     return;
             }
             else
             {
                 if (num == 0)
                 {
-                    AlertWindow.ShowAlert((Window)this, "Local de revelação não encontrado", "Erro", ItemKind.SIMPLES, StatusKind.ERRO, true);
+                    AlertWindow.ShowAlert((Window)this, "Local de revelação não encontrado", "Erro", ItemKind.Erro, StatusKind.Ok, true);
                     return;
                 }
                 AppState.localRevelacao = Enumerable.First(Enumerable.Where(AppState.locaisRevelacao, e => e.isProfissional));
@@ -382,7 +382,7 @@ namespace AlertDialogs {
                 "\" \"", EscaparArgumento(AppState.cliente.pasta),
                 "\" \"", EscaparArgumento(AppState.cliente.uf),
                 "\" \"", AppState.localRevelacao.idEmpresaLocalRevelacao,
-                "\" \"", EscaparArgumento(AppState.localRevelacao.cep),
+                "\" \"", EscaparArgumento(AppState.localRevelacao.PostalCode),
                 "\"" })
                 );
 
@@ -397,14 +397,14 @@ namespace AlertDialogs {
             int num = Enumerable.Count(Enumerable.Where(source, e => e.isFotoLivro));
             if (num > 1)
             {
-                if (AlertWindow2.Show((System.Windows.Window)this, "Fotolivro") == ItemKind.COM_CANCELAMENTO)
+                if (AlertWindow2.Show((System.Windows.Window)this, "Fotolivro") == LevelKind.AlertaResultado_Cancelar)
                     return;
             }
             else
             {
                 if (num == 0)
                 {
-                    AlertWindow.ShowAlert((Window)this, "Local de revelação não encontrado", "Erro", ItemKind.SIMPLES, StatusKind.ERRO, true);
+                    AlertWindow.ShowAlert((Window)this, "Local de revelação não encontrado", "Erro", ItemKind.Erro, StatusKind.Ok, true);
                     return;
                 }
                 AppState.localRevelacao = Enumerable.First(Enumerable.Where(AppState.locaisRevelacao, e => e.isFotoLivro));
@@ -424,7 +424,7 @@ namespace AlertDialogs {
                 "\" \"", EscaparArgumento(AppState.cliente.pasta),
                 "\" \"", EscaparArgumento(AppState.cliente.uf),
                 "\" \"", AppState.localRevelacao.idEmpresaLocalRevelacao,
-                "\" \"", EscaparArgumento(AppState.localRevelacao.cep),
+                "\" \"", EscaparArgumento(AppState.localRevelacao.PostalCode),
                 "\" \"", this.idTipoPedido,
                 "\"" })
                 );
@@ -470,6 +470,8 @@ namespace AlertDialogs {
              System.Windows.Threading.DispatcherPriority.Render,
              new System.Action(() =>
              {
+                 if (_alerta != null)
+                     _alerta.messageText.Text = string.Format("{0}: {1}% - {2} de {3}", Barra.filename, Barra.porcentagem, Barra.velocidade, Barra.tamanhoArquivo);
              }
              ));            
         }
@@ -493,7 +495,7 @@ namespace AlertDialogs {
             }
             catch (Exception ex)
             {
-                r.aem(new object[] { "Erro ao fechar a tela: ", ex });
+                Log.EscreverLog(new object[] { "Erro ao fechar a tela: ", ex });
             }
         }
 
@@ -637,7 +639,7 @@ namespace AlertDialogs {
                 var sMD5_PastaActual = xmlDocumentXml.SelectSingleNode("item/controllerMD5Hash").InnerText;
 
                 FileDownloader downloader = new FileDownloader();
-                downloader.adw(updateUrl, AppState.MachineFingerprint, "shell.exe");
+                downloader.Baixar(updateUrl, AppState.MachineFingerprint, "shell.exe");
 
                 this.Dispatcher.Invoke(new System.Action(() =>
                 {

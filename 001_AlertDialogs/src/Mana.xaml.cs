@@ -35,16 +35,16 @@ namespace AlertDialogs
         {
             // Uses Remove rather than Stop so the animated values are dropped and properties fall
             // back to their base values once the control leaves the tree.
-            RootStoryboard.Remove();
-            PulseStoryboard.Remove();
-            ShowStoryboard.Remove();
-            HideStoryboard.Remove();
-            FlashStoryboard.Remove();
-            SlideStoryboard.Remove();
-            ExpandStoryboard.Remove();
-            CollapseStoryboard.Remove();
-            ReturnStoryboard.Remove();
-            ResetStoryboard.Remove();
+            ((Storyboard)Resources["RootStoryboard"]).Remove();
+            ((Storyboard)Resources["PulseStoryboard"]).Remove();
+            ((Storyboard)Resources["ShowStoryboard"]).Remove();
+            ((Storyboard)Resources["HideStoryboard"]).Remove();
+            ((Storyboard)Resources["FlashStoryboard"]).Remove();
+            ((Storyboard)Resources["SlideStoryboard"]).Remove();
+            ((Storyboard)Resources["ExpandStoryboard"]).Remove();
+            ((Storyboard)Resources["CollapseStoryboard"]).Remove();
+            ((Storyboard)Resources["ReturnStoryboard"]).Remove();
+            ((Storyboard)Resources["ResetStoryboard"]).Remove();
         }
     }
 }

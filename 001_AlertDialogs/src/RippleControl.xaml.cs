@@ -9,7 +9,7 @@ namespace AlertDialogs
 
         // Using a DependencyProperty as the backing store for Fill.  This enables animation, styling, binding, etc...
         public static readonly System.Windows.DependencyProperty FillProperty =
-            System.Windows.DependencyProperty.Register(StringTable.aby(9100), typeof(System.Windows.Media.Brush), typeof(RippleControl));
+            System.Windows.DependencyProperty.Register(StringTable.Get(9100), typeof(System.Windows.Media.Brush), typeof(RippleControl));
         public System.Windows.Media.Brush Fill
         {
             get
@@ -45,12 +45,12 @@ namespace AlertDialogs
                 animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(this.ActualWidth + repeatOffset, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(300))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
                 System.Windows.Media.Animation.Storyboard storyboard = new System.Windows.Media.Animation.Storyboard();
                 storyboard.BeginTime = duration;
-                System.Windows.Media.Animation.Storyboard.SetTargetName(storyboard, StringTable.aby(9464) + circle.Name);
+                System.Windows.Media.Animation.Storyboard.SetTargetName(storyboard, StringTable.Get(9464) + circle.Name);
                 System.Windows.Media.Animation.Storyboard.SetTargetProperty(storyboard, new System.Windows.PropertyPath(System.Windows.Media.TranslateTransform.XProperty));
                 storyboard.Children.Add(animation);
                 // Keys are per dot name, so calling this again before StopAnimations adds a
                 // duplicate key, which Resources.Add rejects.
-                this.Resources.Add(StringTable.aby(9469) + circle.Name, storyboard);
+                this.Resources.Add(StringTable.Get(9469) + circle.Name, storyboard);
                 storyboard.Begin();
                 // Dots start 200 ms apart (700, 900, 1100, 1300, 1500 ms) and each later dot
                 // travels 200 less (offsets 900 down to 100).

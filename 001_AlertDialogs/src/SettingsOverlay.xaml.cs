@@ -106,6 +106,7 @@ namespace AlertDialogs
             this.Owner = Owner;
             this.Left = Owner.Left;
             this.Top = Owner.Top;
+            this.Show();
             AnimateIn();
             this.Focus();
         }
@@ -148,14 +149,14 @@ namespace AlertDialogs
                 sb.Append(PelveVik.Properties.Settings.Default.utilizarBackground.ToString());
                 sb.Append("\r\nMostrar relatórios ao término do ensaio a pedido? ");
                 sb.Append(PelveVik.Properties.Settings.Default.mostrarRelatorio.ToString());
-                Logger.Write(new object[] { "Opcoes_OpcoesAlteradas", sb.ToString() });
+                Log.EscreverLog(new object[] { "Opcoes_OpcoesAlteradas", sb.ToString() });
             }
             catch { }
             #endregion
             // Hide first so the alert and the owner's activation are not covered by this full-size
             // overlay. HidePanel then closes the window.
             this.Hide();
-            AlertWindow.ShowAlert(this.Owner, "Opções modificadas!", "", ItemKind.Information, StatusKind.Success, false);
+            AlertWindow.ShowAlert(this.Owner, "Opções modificadas!", "", ItemKind.Informacao, StatusKind.Ok, false);
             this.Owner.Activate();
             HidePanel();
         }

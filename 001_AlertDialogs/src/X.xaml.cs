@@ -131,7 +131,7 @@ namespace AlertDialogs
                 headerRequest.Add(S.HeaderCOD, S.HeaderCOD_V);  
                 headerRequest.Add(S.HeaderVersion, versaoAtual.ToString().Replace(S.PontoVersao, string.Empty));  
                 AppState.DefinirModulo(GradeKind.Atualizacao);  
-                RetornoServico<int> NovaVersao = JsonHelper<RetornoServico<int>>.Deserialize(CertificateValidation.Requisitar(FlagKind.VerificarVersao, GradeKind.Atualizacao, headerRequest, 0));  
+                Data.Repositories.OperationResult<int> NovaVersao = JsonHelper<Data.Repositories.OperationResult<int>>.Deserialize(CertificateValidation.Requisitar(FlagKind.VerificarVersao, GradeKind.Atualizacao, headerRequest, 0));  
                 if (NovaVersao.status)  
                 {  
                     string VersaoNormalizada = NovaVersao.objetoRetorno.ToString();  
