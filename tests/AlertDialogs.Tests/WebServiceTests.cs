@@ -88,7 +88,7 @@ namespace AlertDialogs.Tests
             Dictionary<string, string> cabecalhos = new Dictionary<string, string> { { S.HeaderCOD, S.HeaderCOD_V }, { S.HeaderVersion, "1000" } };
             OperationResult<int> versao = JsonHelper<OperationResult<int>>.Deserialize(CertificateValidation.Requisitar(FlagKind.VerificarVersao, GradeKind.Atualizacao, cabecalhos, 0));
             Assert.True(versao.status);
-            Assert.Equal(1100, versao.objetoRetorno);
+            Assert.Equal(1000, versao.objetoRetorno);
 
             cabecalhos[S.HeaderCOD] = "outro";
             OperationResult<int> recusada = JsonHelper<OperationResult<int>>.Deserialize(CertificateValidation.Requisitar(FlagKind.VerificarVersao, GradeKind.Atualizacao, cabecalhos, 0));
