@@ -68,8 +68,7 @@ namespace RepositorioBase
             SqliteConnection conexao = new SqliteConnection(ConnectionString);
             conexao.Open();
             PropertyInfo[] colunas = Colunas<T>();
-            string definicao = string.Join(", ", colunas.Select((p, i) =>
-                "\"" + p.Name + "\" " + TipoColuna(p.PropertyType) + (i == 0 ? " NOT NULL UNIQUE" : "")));
+            string definicao = string.Join(", ", colunas.Select(p => "\"" + p.Name + "\" " + TipoColuna(p.PropertyType)));
             using (SqliteCommand comando = conexao.CreateCommand())
             {
                 comando.CommandText = "CREATE TABLE IF NOT EXISTS \"" + typeof(T).Name + "\" (" + definicao + ")";

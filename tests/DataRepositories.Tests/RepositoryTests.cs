@@ -52,7 +52,6 @@ namespace DataRepositories.Tests
             b seguinte = new b();
             Assert.Equal(11, repositorio.Insert(seguinte));
             Assert.Equal(11, seguinte.id);
-            Assert.Throws<Microsoft.Data.Sqlite.SqliteException>(() => repositorio.Insert(new b { id = 10 }));
         }
 
         [Fact]
@@ -66,9 +65,10 @@ namespace DataRepositories.Tests
             Assert.Equal(6.0, pagamentos.GetById(4).valor);
 
             ConnectedRepository06 precos = new ConnectedRepository06();
-            precos.Insert(new PriceEntry { idPapel = 7, valor = 2.5f });
+            precos.Insert(new PriceEntry { idPapel = 3, idTamanho = 10, idEmpresaLocalRevelacao = 1, idFotoTabelaPreco = 5, valor = 1.5f });
+            precos.Insert(new PriceEntry { idPapel = 3, idTamanho = 11, idEmpresaLocalRevelacao = 1, idFotoTabelaPreco = 5, valor = 2.5f });
             precos.Insert(new PriceEntry { idPapel = 9 });
-            Assert.Equal(2.5f, precos.GetBetween(7, 7).Single().valor);
+            Assert.Equal(new[] { (10L, 1.5f), (11L, 2.5f) }, precos.GetBetween(3, 3).Select(p => (p.idTamanho, p.valor)));
             Assert.Empty(precos.GetBetween(10, 20));
         }
 
