@@ -89,12 +89,11 @@ namespace AlertDialogs {
             _alerta.Height = owner.ActualHeight;
             _alerta.Owner = owner;
             _alerta.BuildRevelationOptions(systemCode);
+            // If the window closes without a button press, the result is Cancelar.
+            _resultadoAlerta = LevelKind.AlertaResultado_Cancelar;
             // ShowDialog blocks until the window closes. Its bool result is not used; the outcome
             // comes from _resultadoAlerta.
             System.Nullable<bool> resultado = _alerta.ShowDialog();
-            // _resultadoAlerta is static and not reset here. If the window closes without a button
-            // press, the previous call's result is returned, or the enum default on the first
-            // call.
             return (_resultadoAlerta);
         }
         
@@ -197,9 +196,9 @@ namespace AlertDialogs {
                 overlayCanvas.BeginAnimation(System.Windows.UIElement.OpacityProperty, opacityIncrement);
                 ThicknessAnimation thicknessAnimation = new ThicknessAnimation();
                 thicknessAnimation.From = new System.Windows.Thickness(-700, 0, 730, 0);
-                // The top margin centres the border around a 140 px offset. With ActualHeight 768,
-                // it is 768 / 2 - 140 = 244.
-                thicknessAnimation.To = new System.Windows.Thickness(80, this.ActualHeight / 2 - 140, 120, 0);
+                // The top margin centres the border around a 140 px offset. It uses Height, which
+                // Show copies from the owner, as ActualHeight is 0 before layout: 768 / 2 - 140 = 244.
+                thicknessAnimation.To = new System.Windows.Thickness(80, this.Height / 2 - 140, 120, 0);
                 thicknessAnimation.Duration = new System.Windows.Duration(System.TimeSpan.FromMilliseconds(800));
                 System.Windows.Media.Animation.ExponentialEase easeing = new System.Windows.Media.Animation.ExponentialEase();
                 easeing.EasingMode = System.Windows.Media.Animation.EasingMode.EaseOut;
@@ -212,7 +211,7 @@ namespace AlertDialogs {
             }
             // This must stay equal to the animation's To value, so the animated and instant paths
             // end in the same place.
-            alertBorder.Margin = new System.Windows.Thickness(+80, this.ActualHeight / 2 - 140, 120, 0);
+            alertBorder.Margin = new System.Windows.Thickness(+80, this.Height / 2 - 140, 120, 0);
         }
         
         /// <summary>

@@ -17,16 +17,15 @@ namespace AlertDialogs
     public partial class AlertWindow : Window
     {
         /// <summary>
-        /// Only one alert is tracked at a time. The button handlers and Close act on this field
-        /// rather than on the instance that raised the event, so opening a new alert redirects them
-        /// to the newest one.
+        /// The newest alert. The button handlers and Close act on their own instance, not on this
+        /// field, so opening a new alert does not redirect them.
         /// </summary>
         private static AlertWindow _alerta;
         private Storyboard hideStoryboard;
 
         /// <summary>
-        /// This holds the last choice across all alerts and is never reset. If a dialog closes
-        /// without a button press, ShowAlert returns whatever an earlier alert left here.
+        /// This holds the last choice across all alerts. ShowAlert sets it to Fechar before the
+        /// dialog opens, so a dialog closed without a button press returns Fechar.
         /// </summary>
         private static LevelKind _resultadoAlerta;
 
@@ -44,67 +43,67 @@ namespace AlertDialogs
         private void btnSim_Click(object sender, RoutedEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Sim;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnNao_Click(object sender, RoutedEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Nao;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnContinuar_Click(object sender, RoutedEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Continuar;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnCancelar_Click(object sender, RoutedEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Cancelar;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnFechar_Click(object sender, RoutedEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Fechar;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Ok;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnSim_TouchUp(object sender, TouchEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Sim;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnNao_TouchUp(object sender, TouchEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Nao;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnContinuar_TouchUp(object sender, TouchEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Continuar;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnCancelar_TouchUp(object sender, TouchEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Cancelar;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         private void btnFechar_TouchUp(object sender, TouchEventArgs e)
         {
             _resultadoAlerta = LevelKind.AlertaResultado_Fechar;
-            _alerta.SaveAndHide();
+            this.SaveAndHide();
         }
 
         /// <summary>
@@ -122,6 +121,7 @@ namespace AlertDialogs
                 _alerta.dontShowAgainCheckBox.Visibility = Visibility.Visible;
             }
             _alerta.Configure(message, title, icon, buttons, true);
+            _resultadoAlerta = LevelKind.AlertaResultado_Fechar;
             bool? dr = _alerta.ShowDialog();
             return _resultadoAlerta;
         }
@@ -147,7 +147,8 @@ namespace AlertDialogs
             this.titleText.Text = title;
             this.SetIcon(icon);
             this.SetButtons(buttons);
-            this.AnimateIn(animate);
+            // ActualHeight is 0 until the window is laid out, so the entrance waits for Loaded.
+            this.Loaded += (sender, e) => this.AnimateIn(animate);
         }        
 
         /// <summary>
@@ -313,8 +314,8 @@ namespace AlertDialogs
         }
 
         /// <summary>
-        /// This hides Window.Close only for calls made through an AlertWindow reference. The base
-        /// Close is never called, so the window is hidden or ends its dialog loop.
+        /// This hides Window.Close only for calls made through an AlertWindow reference. The window
+        /// ends its dialog loop, or else is closed through the base Close.
         /// </summary>
         public new void Close()
         {
@@ -324,21 +325,22 @@ namespace AlertDialogs
             this.ReleaseResources();
 
             // IsThreadModal is true whenever any modal loop runs on this thread. Setting
-            // DialogResult on a window not shown by ShowDialog throws, so Hide is the fallback.
+            // DialogResult on a window not shown by ShowDialog throws, so the base Close is the
+            // fallback.
             if (ComponentDispatcher.IsThreadModal)
             {
                 try
                 {
-                    AlertWindow._alerta.DialogResult = true;
+                    this.DialogResult = true;
                 }
                 catch
                 {
-                    AlertWindow._alerta.Hide();
+                    base.Close();
                 }
             }
             else
             {
-                AlertWindow._alerta.Hide();
+                base.Close();
             }
         }
 

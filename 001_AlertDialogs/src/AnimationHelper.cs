@@ -9,7 +9,7 @@ namespace AlertDialogs
 {
     /// <summary>
     /// Animations are started from storyboards built in code, so each property holds its final
-    /// animated value until removerAnimacaoLoad detaches it.
+    /// animated value; removerAnimacaoLoad detaches them and keeps the opacity they reached.
     /// </summary>
     public static class AnimationHelper
     {
@@ -26,11 +26,11 @@ namespace AlertDialogs
         {
             double delay;
             // Children below index 3 are never hidden or animated, and indices in lIndicesIgnorar
-            // are skipped in both loops.
+            // and Viewboxes are skipped in both loops.
             int i = 3;
             while (i < rootElement.Children.Count)
             {
-                if (lIndicesIgnorar != null && lIndicesIgnorar.Contains(i))
+                if ((lIndicesIgnorar != null && lIndicesIgnorar.Contains(i)) || rootElement.Children[i].GetType() == typeof(Viewbox))
                 {
                     i++;
                     continue;
@@ -133,8 +133,11 @@ namespace AlertDialogs
                 FrameworkElement el = OBJ as FrameworkElement;
 
                 // Passing null detaches the animations on the property, so it shows its
-                // non-animated base value again.
+                // non-animated base value again; animarLoad set that opacity to 0, so the
+                // animated value is kept as the base value.
+                double opacidade = el.Opacity;
                 el.BeginAnimation(UIElement.OpacityProperty, null);
+                el.Opacity = opacidade;
                 el.BeginAnimation(FrameworkElement.MarginProperty, null);
             }
         }

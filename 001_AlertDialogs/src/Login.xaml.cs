@@ -82,15 +82,16 @@ namespace AlertDialogs
             if (e.Key == Key.Enter)
             {
                 // A focused button already raises Click for Enter, so handling the key here too
-                // would submit twice. Enter on the location panel does nothing.
+                // would submit twice. Enter on the location panel does nothing, and neither does
+                // Enter while a request runs, when its button is hidden.
                 if (LoginButton.IsFocused || SendButton.IsFocused || SelectLocationButton.IsFocused)
                     return;
 
-                else if (LoginPanel.Visibility == Visibility.Visible)
+                else if (LoginPanel.Visibility == Visibility.Visible && LoginButton.Visibility == Visibility.Visible)
                 {
                     this.Login();
                 }
-                else if (RecoveryPanel.Visibility == Visibility.Visible)
+                else if (RecoveryPanel.Visibility == Visibility.Visible && SendButton.Visibility == Visibility.Visible)
                 {
                     this.EsqueceuSenha();
                 }
@@ -210,11 +211,10 @@ namespace AlertDialogs
             StringBuilder valores = new StringBuilder();
 
             valores.Append(" where idempresa = ");
-            valores.Append("and logindousuario = ");
-            valores.Append("and senha = ");
-
             int idEmpresa = AppState.idEmpresa;
             valores.Append(idEmpresa.ToString());
+            valores.Append("and logindousuario = ");
+            valores.Append("and senha = ");
 
             query.Append(Rijndael.Criptografar(valores.ToString()));
 
@@ -341,7 +341,8 @@ namespace AlertDialogs
             this.LoginPanel.Children.Insert(this.LoginPanel.Children.Count - 4, indeterminateProgressBar);
 
             // The button is hidden rather than disabled, and HabilitaDesabilitaControles never
-            // touches it, so a second submit cannot start while the request runs.
+            // touches it; This_KeyUp ignores Enter while it is hidden, so a second submit cannot
+            // start while the request runs.
             LoginButton.Visibility = Visibility.Hidden;
 
             HabilitaDesabilitaControles(false);

@@ -504,7 +504,7 @@ namespace AlertDialogs {
         /// </summary>
         /// <param name="idRedirecionarEmpresa"></param>
         /// <returns></returns>
-        private long FrmLoginCripto(long idRedirecionarEmpresa)
+        private string FrmLoginCripto(long idRedirecionarEmpresa)
         {
             Random rnd = new Random();
             int QuantCaracteres = rnd.Next(4, 12);
@@ -590,7 +590,7 @@ namespace AlertDialogs {
                         StringC += ("D");
                 }
             }
-            long StrCripto = Convert.ToInt64(StringC) + QuantCaracteres;
+            string StrCripto = StringC + QuantCaracteres;
             string prefixo = QuantCaracteres.ToString();
             string texto = StrCripto.ToString();
             int posicao = StrCripto.ToString().Length - 1;
@@ -598,7 +598,7 @@ namespace AlertDialogs {
             string comAleatorio = texto.Insert(posicao, aleatorio.ToString());
             int posicaoFinal = StrCripto.ToString().Length + 1;
             aleatorio = rnd.Next(0, 9);
-            return Convert.ToInt64(prefixo + comAleatorio.Insert(posicaoFinal, aleatorio.ToString()));
+            return prefixo + comAleatorio.Insert(posicaoFinal, aleatorio.ToString());
         }
 
         #region [ Verificacao de nova versao ]
@@ -623,7 +623,7 @@ namespace AlertDialogs {
         {
             try
             {
-                WebClient downloadClient = new WebClient();
+                using WebClient downloadClient = new WebClient();
                 downloadClient.Encoding = Encoding.UTF8;
 
                 string versionXml = downloadClient.DownloadString(new Uri("http://www.fotolab.example/pelvevik/pelvevik.xml"));
@@ -639,7 +639,17 @@ namespace AlertDialogs {
                 var sMD5_PastaActual = xmlDocumentXml.SelectSingleNode("item/controllerMD5Hash").InnerText;
 
                 FileDownloader downloader = new FileDownloader();
-                downloader.Baixar(updateUrl, AppState.MachineFingerprint, "shell.exe");
+                downloader.Baixar(updateUrl, AppState.MachineFingerprint, "shell.exe.novo");
+
+                // Só substitui o shell.exe quando o arquivo baixado tem o MD5 publicado no XML.
+                string novo = Path.Combine(AppState.MachineFingerprint, "shell.exe.novo");
+                string md5Baixado;
+                using (var md5 = System.Security.Cryptography.MD5.Create())
+                using (var arquivo = File.OpenRead(novo))
+                    md5Baixado = BitConverter.ToString(md5.ComputeHash(arquivo)).Replace("-", "");
+                if (string.Equals(md5Baixado, sMD5_PastaActual.Trim(), StringComparison.OrdinalIgnoreCase))
+                    File.Copy(novo, Path.Combine(AppState.MachineFingerprint, "shell.exe"), true);
+                File.Delete(novo);
 
                 this.Dispatcher.Invoke(new System.Action(() =>
                 {

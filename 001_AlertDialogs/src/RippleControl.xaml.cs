@@ -42,7 +42,7 @@ namespace AlertDialogs
                 // ActualWidth is read at call time; with width 200 the first dot's value here is
                 // 200 * 0.1 + 900 = 920.
                 animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(this.ActualWidth * 0.1 + repeatOffset, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(1000))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
-                animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(this.ActualWidth + repeatOffset, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(300))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
+                animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(this.ActualWidth + repeatOffset, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(1300))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
                 System.Windows.Media.Animation.Storyboard storyboard = new System.Windows.Media.Animation.Storyboard();
                 storyboard.BeginTime = duration;
                 System.Windows.Media.Animation.Storyboard.SetTargetName(storyboard, StringTable.Get(9464) + circle.Name);

@@ -35,10 +35,10 @@ namespace AlertDialogs
             try
             {
                 ComputerInfo computer = new ComputerInfo();
-                // OSFullName is matched case-sensitively, and any major version below 6 also
+                // OSFullName is matched ignoring case, and any major version below 6 also
                 // counts. On a match the animation box is forced on and locked, so SaveOptions
                 // always stores true for it.
-                switch (computer.OSFullName.Contains("windows 7") || Environment.OSVersion.Version.Major < 6)
+                switch (computer.OSFullName.IndexOf("windows 7", StringComparison.OrdinalIgnoreCase) >= 0 || Environment.OSVersion.Version.Major < 6)
                 {
                     case true:
                         AnimationsCheck.IsHitTestVisible = false;

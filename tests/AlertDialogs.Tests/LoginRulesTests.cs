@@ -23,7 +23,7 @@ namespace AlertDialogs.Tests
         [Fact]
         public void LinkQueryIsEscapedForAUrlAndDecryptsWithTheLinksKey()
         {
-            string consulta = " where idempresa = and logindousuario = and senha = 12";
+            string consulta = " where idempresa = 12and logindousuario = and senha = ";
             string cifrada = Rijndael.Criptografar(consulta);
 
             Assert.Equal(cifrada, Uri.EscapeDataString(Uri.UnescapeDataString(cifrada)));
