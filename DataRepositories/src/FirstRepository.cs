@@ -12,13 +12,13 @@ namespace Data.Repositories
         {
         }
 
-        public long Insert(ServerConfig p0) => Inserir(p0);
+        public long Insert(ServerConfig registro) => Inserir(registro);
 
-        public ServerConfig GetById(long p0) => ObterPorId<ServerConfig>(p0);
+        public ServerConfig GetById(long id) => ObterPorId<ServerConfig>(id);
 
         public List<ServerConfig> GetAll() => Listar<ServerConfig>();
 
-        public void DeleteById(long p0) => ExcluirPorId<ServerConfig>(p0);
+        public void DeleteById(long id) => ExcluirPorId<ServerConfig>(id);
 
         public void DeleteAll() => ExcluirTodos<ServerConfig>();
     }

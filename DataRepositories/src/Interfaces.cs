@@ -4,13 +4,13 @@ namespace Data.Repositories
 
     public interface ISecondRepository : IRepository<b> { }
 
-    public interface al : IRepository<j> { }
+    public interface IConnectedRepository02 : IRepository<j> { }
 
-    public interface ao : IRepository<k> { }
+    public interface IConnectedRepository03 : IRepository<k> { }
 
-    public interface aq : IRepository<Company> { }
+    public interface IConnectedRepository04 : IRepository<Company> { }
 
-    public interface at : IRepository<Role> { }
+    public interface IConnectedRepository05 : IRepository<Role> { }
 
-    public interface az : IRepository<PhotoSize> { }
+    public interface IConnectedRepository09 : IRepository<PhotoSize> { }
 }

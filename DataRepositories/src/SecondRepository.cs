@@ -12,13 +12,13 @@ namespace Data.Repositories
         {
         }
 
-        public long Insert(b p0) => Inserir(p0);
+        public long Insert(b registro) => Inserir(registro);
 
-        public b GetById(long p0) => ObterPorId<b>(p0);
+        public b GetById(long id) => ObterPorId<b>(id);
 
         public List<b> GetAll() => Listar<b>();
 
-        public void DeleteById(long p0) => ExcluirPorId<b>(p0);
+        public void DeleteById(long id) => ExcluirPorId<b>(id);
 
         public void DeleteAll() => ExcluirTodos<b>();
     }

@@ -12,16 +12,16 @@ namespace Data.Repositories
         {
         }
 
-        public long Insert(Payment p0) => Inserir(p0);
+        public long Insert(Payment registro) => Inserir(registro);
 
-        public Payment GetById(long p0) => ObterPorId<Payment>(p0);
+        public Payment GetById(long id) => ObterPorId<Payment>(id);
 
         public List<Payment> GetAll() => Listar<Payment>();
 
-        public void DeleteById(long p0) => ExcluirPorId<Payment>(p0);
+        public void DeleteById(long id) => ExcluirPorId<Payment>(id);
 
         public void DeleteAll() => ExcluirTodos<Payment>();
 
-        public List<Payment> GetBetween(long p0, long p1) => ListarEntre<Payment>(p0, p1);
+        public List<Payment> GetBetween(long inicio, long fim) => ListarEntre<Payment>(inicio, fim);
     }
 }
