@@ -164,15 +164,15 @@ namespace AlertDialogs {
             // stay attached.
             try {
                 // If the non-public property returns null, nothing is removed.
-                object ucSource = typeof(System.Windows.UIElement).GetProperty(StringTable.Get(2852), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(button, null);
-                if ((ucSource != null)) {
-                    System.Reflection.MethodInfo eventInfo = ucSource.GetType().GetMethod(StringTable.Get(2889), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                    foreach (System.Windows.RoutedEventHandlerInfo eventHandlerInfo in ((System.Windows.RoutedEventHandlerInfo[])(eventInfo.Invoke(ucSource, new object[] {
+                object handlersStore = typeof(System.Windows.UIElement).GetProperty(StringTable.Get(2852), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(button, null);
+                if ((handlersStore != null)) {
+                    System.Reflection.MethodInfo getHandlers = handlersStore.GetType().GetMethod(StringTable.Get(2889), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                    foreach (System.Windows.RoutedEventHandlerInfo eventHandlerInfo in ((System.Windows.RoutedEventHandlerInfo[])(getHandlers.Invoke(handlersStore, new object[] {
                                 System.Windows.Controls.Primitives.ButtonBase.ClickEvent }))))
                     {
                         button.Click -= ((System.Windows.RoutedEventHandler)(eventHandlerInfo.Handler));
                     }
-                    foreach (System.Windows.RoutedEventHandlerInfo eventHandlerInfo in ((System.Windows.RoutedEventHandlerInfo[])(eventInfo.Invoke(ucSource, new object[] {
+                    foreach (System.Windows.RoutedEventHandlerInfo eventHandlerInfo in ((System.Windows.RoutedEventHandlerInfo[])(getHandlers.Invoke(handlersStore, new object[] {
                                 System.Windows.UIElement.TouchUpEvent }))))
                     {
                         button.TouchUp -= ((System.EventHandler<System.Windows.Input.TouchEventArgs>)(eventHandlerInfo.Handler));
@@ -200,12 +200,12 @@ namespace AlertDialogs {
                 // Show copies from the owner, as ActualHeight is 0 before layout: 768 / 2 - 140 = 244.
                 thicknessAnimation.To = new System.Windows.Thickness(80, this.Height / 2 - 140, 120, 0);
                 thicknessAnimation.Duration = new System.Windows.Duration(System.TimeSpan.FromMilliseconds(800));
-                System.Windows.Media.Animation.ExponentialEase easeing = new System.Windows.Media.Animation.ExponentialEase();
-                easeing.EasingMode = System.Windows.Media.Animation.EasingMode.EaseOut;
+                System.Windows.Media.Animation.ExponentialEase easing = new System.Windows.Media.Animation.ExponentialEase();
+                easing.EasingMode = System.Windows.Media.Animation.EasingMode.EaseOut;
                 // With EaseOut and exponent 5, most of the slide from the left happens early in
                 // the 800 ms.
-                easeing.Exponent = 5;
-                thicknessAnimation.EasingFunction = easeing;
+                easing.Exponent = 5;
+                thicknessAnimation.EasingFunction = easing;
                 alertBorder.BeginAnimation(System.Windows.FrameworkElement.MarginProperty, thicknessAnimation);
                 return;
             }

@@ -245,15 +245,14 @@ namespace AlertDialogs
         {
             try
             {
-                object content;
-                content = typeof(UIElement).GetProperty(StringTable.Get(2852), BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button, null);
-                if (content != null)
+                object handlersStore = typeof(UIElement).GetProperty(StringTable.Get(2852), BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button, null);
+                if (handlersStore != null)
                 {
-                    MethodInfo getHandlers = content.GetType().GetMethod(StringTable.Get(2889), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                    RoutedEventHandlerInfo[] handlers = (RoutedEventHandlerInfo[])getHandlers.Invoke(content, new object[] { ButtonBase.ClickEvent });
+                    MethodInfo getHandlers = handlersStore.GetType().GetMethod(StringTable.Get(2889), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                    RoutedEventHandlerInfo[] handlers = (RoutedEventHandlerInfo[])getHandlers.Invoke(handlersStore, new object[] { ButtonBase.ClickEvent });
                     foreach (RoutedEventHandlerInfo aux in handlers)
                         button.Click -= (RoutedEventHandler)aux.Handler;
-                    handlers = (RoutedEventHandlerInfo[])getHandlers.Invoke(content, new object[] { UIElement.TouchUpEvent });
+                    handlers = (RoutedEventHandlerInfo[])getHandlers.Invoke(handlersStore, new object[] { UIElement.TouchUpEvent });
                     foreach (RoutedEventHandlerInfo aux in handlers)
                         button.TouchUp -= (EventHandler<TouchEventArgs>)aux.Handler;
                 }

@@ -98,9 +98,9 @@ namespace AlertDialogs
                 AniMargin.To = new Thickness(el.Margin.Left, el.Margin.Top, el.Margin.Right, el.Margin.Bottom);
                 AniMargin.Duration = new Duration(TimeSpan.FromMilliseconds(50));
 
-                CubicEase peAMZ = new CubicEase();
-                peAMZ.EasingMode = EasingMode.EaseOut;
-                AniMargin.EasingFunction = peAMZ;
+                CubicEase easing = new CubicEase();
+                easing.EasingMode = EasingMode.EaseOut;
+                AniMargin.EasingFunction = easing;
 
                 Storyboard SBAMargin = new Storyboard();
                 // Both storyboards use tSB, so the fade and the slide start together; the slide
@@ -128,9 +128,9 @@ namespace AlertDialogs
         {
             // This covers every child, including the first three, so all of them must be
             // FrameworkElements.
-            foreach (dynamic OBJ in rootElement.Children)
+            foreach (dynamic child in rootElement.Children)
             {
-                FrameworkElement el = OBJ as FrameworkElement;
+                FrameworkElement el = child as FrameworkElement;
 
                 // Passing null detaches the animations on the property, so it shows its
                 // non-animated base value again; animarLoad set that opacity to 0, so the

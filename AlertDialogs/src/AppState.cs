@@ -74,7 +74,7 @@ namespace AlertDialogs {
         private static bool _habilitarAnimacoes;
 
         /// <summary>
-        /// _s0
+        /// displayName
         /// </summary>
         private static string _displayName;
 
@@ -150,7 +150,7 @@ namespace AlertDialogs {
         /// <summary>
         /// Gets Caminho url SignalR.
         /// </summary>
-        public static string ConfigFolder {
+        public static string SignalRPath {
             get {
                 // This is a URL path for SignalR, not a file-system folder.
                 return ("/signalr");
@@ -160,11 +160,9 @@ namespace AlertDialogs {
         /// <summary>
         /// Gets Caminho wsHost os web services.
         /// </summary>
-        public static string CacheFolder {
+        public static string WebServiceUrl {
             get {
-                // This is the same literal as the WsHost constant, but the two are separate, so
-                // editing one does not change the other.
-                return ("https://wsservidor01.example/");
+                return WsHost;
             }
         }
 
@@ -183,7 +181,7 @@ namespace AlertDialogs {
         /// <summary>
         /// Gets Timeout da requisição da Api em segundos.
         /// </summary>
-        public static double DefaultDelaySeconds {
+        public static double RequestTimeoutSeconds {
             get {
                 // The parameter is read again on every access and converted to double. Nothing is
                 // cached in this class.

@@ -20,17 +20,17 @@ namespace AlertDialogs
 
         internal static string Host
         {
-            get { return Environment.GetEnvironmentVariable(VariavelHost) ?? AppState.CacheFolder; }
+            get { return Environment.GetEnvironmentVariable(VariavelHost) ?? AppState.WebServiceUrl; }
         }
 
         /// <summary>
         /// Asks the web service for one operation of a module and returns the body of the answer.
-        /// The headers go escaped; a timeout of 0 takes AppState.DefaultDelaySeconds.
+        /// The headers go escaped; a timeout of 0 takes AppState.RequestTimeoutSeconds.
         /// </summary>
         public static string Requisitar(FlagKind operacao, GradeKind modulo, Dictionary<string, string> cabecalhos, int tempoLimite)
         {
             HttpWebRequest requisicao = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Host), modulo + "/" + operacao));
-            requisicao.Timeout = (int)((tempoLimite > 0 ? tempoLimite : AppState.DefaultDelaySeconds) * 1000);
+            requisicao.Timeout = (int)((tempoLimite > 0 ? tempoLimite : AppState.RequestTimeoutSeconds) * 1000);
             requisicao.Headers["idEmpresa"] = AppState.idEmpresa.ToString();
             requisicao.Headers["modulo"] = AppState.modulo.ToString();
             foreach (KeyValuePair<string, string> cabecalho in cabecalhos)

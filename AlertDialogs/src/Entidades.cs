@@ -96,7 +96,7 @@ namespace AlertDialogs
         /// <summary>
         /// Speed ratio of the busy dots' animation.
         /// </summary>
-        public static double avt()
+        public static double velocidadeAnimacao()
         {
             return 1.0;
         }

@@ -131,7 +131,7 @@ namespace AlertDialogs
                 return;
             }
 
-            var result = AlertWindow.ShowAlert(Window.GetWindow(this), "Tem certeza que deseja fechar o BELSARIXPro?", S.TituloConfirmacao, ItemKind.Pergunta, StatusKind.SimNao, false);
+            var result = AlertWindow.ShowAlert(Window.GetWindow(this), "Tem certeza que deseja fechar o BELSARIXPro?", Textos.TituloConfirmacao, ItemKind.Pergunta, StatusKind.SimNao, false);
 
             if (result == 0)
             {

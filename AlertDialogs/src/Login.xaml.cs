@@ -50,7 +50,7 @@ namespace AlertDialogs
                         // stays filled and only the error message is shown.
                         UsernameBox.Text = Rijndael.Decrypt(PelveVik.Properties.Settings.Default.Usuario, password);
                         PasswordBox.Password = Rijndael.Decrypt(PelveVik.Properties.Settings.Default.Senha, password);
-                        ShowPasswordCheckBox.IsChecked = true;
+                        RememberPasswordCheckBox.IsChecked = true;
                         this.LoginButton.Focus();
                     }
                     catch (Exception erro)
@@ -369,8 +369,8 @@ namespace AlertDialogs
                             // When "remember" is off, the password is stored as null but the user
                             // name is still saved. This_Loaded only restores the fields when both
                             // values are non-empty, so a saved name alone is not filled in.
-                            PelveVik.Properties.Settings.Default.Senha = ShowPasswordCheckBox.IsChecked.Value ? Rijndael.Encrypt(senha, password) : null;
-                            PelveVik.Properties.Settings.Default.Lembrar = ShowPasswordCheckBox.IsChecked.Value ? 1 : 0;
+                            PelveVik.Properties.Settings.Default.Senha = RememberPasswordCheckBox.IsChecked.Value ? Rijndael.Encrypt(senha, password) : null;
+                            PelveVik.Properties.Settings.Default.Lembrar = RememberPasswordCheckBox.IsChecked.Value ? 1 : 0;
                            
                             // A failed save is ignored. The sibling continuation still opens the
                             // next screen regardless of this outcome.
@@ -590,7 +590,7 @@ namespace AlertDialogs
         {
             // Covers the fields and labels of both panels, because Login and EsqueceuSenha share
             // it.
-            ShowPasswordCheckBox.IsEnabled = habilitar;
+            RememberPasswordCheckBox.IsEnabled = habilitar;
             ForgotPasswordLabel.IsEnabled = habilitar;
             RegisterLabel.IsEnabled = habilitar;
             UsernameBox.IsEnabled = habilitar;

@@ -350,15 +350,15 @@ namespace AlertDialogs {
         {
             List<RevelationLocation> source = AppState.locaisRevelacao;
 
-            int num = Enumerable.Count(Enumerable.Where(source, e => e.isProfissional));
-            if (num > 1)
+            int quantidadeLocais = Enumerable.Count(Enumerable.Where(source, e => e.isProfissional));
+            if (quantidadeLocais > 1)
             {
                 if (AlertWindow2.Show((System.Windows.Window)this, "Servicos") == LevelKind.AlertaResultado_Cancelar)
                     return;
             }
             else
             {
-                if (num == 0)
+                if (quantidadeLocais == 0)
                 {
                     AlertWindow.ShowAlert((Window)this, "Local de revelação não encontrado", "Erro", ItemKind.Erro, StatusKind.Ok, true);
                     return;
@@ -394,15 +394,15 @@ namespace AlertDialogs {
         {
             List<RevelationLocation> source = AppState.locaisRevelacao;
 
-            int num = Enumerable.Count(Enumerable.Where(source, e => e.isFotoLivro));
-            if (num > 1)
+            int quantidadeLocais = Enumerable.Count(Enumerable.Where(source, e => e.isFotoLivro));
+            if (quantidadeLocais > 1)
             {
                 if (AlertWindow2.Show((System.Windows.Window)this, "Fotolivro") == LevelKind.AlertaResultado_Cancelar)
                     return;
             }
             else
             {
-                if (num == 0)
+                if (quantidadeLocais == 0)
                 {
                     AlertWindow.ShowAlert((Window)this, "Local de revelação não encontrado", "Erro", ItemKind.Erro, StatusKind.Ok, true);
                     return;
@@ -636,7 +636,7 @@ namespace AlertDialogs {
                 var updateUrl = "http://www.fotolab.example/pelvevik/" + xmlDocumentXml.SelectSingleNode("item/update").InnerText;
                 var shellUri = new Uri(updateUrl);
 
-                var sMD5_PastaActual = xmlDocumentXml.SelectSingleNode("item/controllerMD5Hash").InnerText;
+                var md5Publicado = xmlDocumentXml.SelectSingleNode("item/controllerMD5Hash").InnerText;
 
                 FileDownloader downloader = new FileDownloader();
                 downloader.Baixar(updateUrl, AppState.MachineFingerprint, "shell.exe.novo");
@@ -647,7 +647,7 @@ namespace AlertDialogs {
                 using (var md5 = System.Security.Cryptography.MD5.Create())
                 using (var arquivo = File.OpenRead(novo))
                     md5Baixado = BitConverter.ToString(md5.ComputeHash(arquivo)).Replace("-", "");
-                if (string.Equals(md5Baixado, sMD5_PastaActual.Trim(), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(md5Baixado, md5Publicado.Trim(), StringComparison.OrdinalIgnoreCase))
                     File.Copy(novo, Path.Combine(AppState.MachineFingerprint, "shell.exe"), true);
                 File.Delete(novo);
 

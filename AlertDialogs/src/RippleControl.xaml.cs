@@ -28,23 +28,23 @@ namespace AlertDialogs
         private void This_Unloaded(object sender, System.Windows.RoutedEventArgs e) => this.StopAnimations();
         public void StartAnimations()
         {
-            long durationOffset = 700;
-            long repeatOffset = 900;
+            long beginTimeOffset = 700;
+            long xOffset = 900;
             // Every canvas child is cast to Ellipse, so any other element placed in the canvas
             // throws here.
             foreach (System.Windows.Shapes.Ellipse circle in this.AnimationCanvas.Children)
             {
-                System.TimeSpan duration = System.TimeSpan.FromMilliseconds(durationOffset);
+                System.TimeSpan beginTime = System.TimeSpan.FromMilliseconds(beginTimeOffset);
                 System.Windows.Media.Animation.DoubleAnimationUsingKeyFrames animation = new System.Windows.Media.Animation.DoubleAnimationUsingKeyFrames();
                 animation.Duration = new System.Windows.Duration(System.TimeSpan.FromMilliseconds(2000));
-                animation.SpeedRatio = SingletonHolder119.avt();
+                animation.SpeedRatio = SingletonHolder119.velocidadeAnimacao();
                 animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(0, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(350))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
                 // ActualWidth is read at call time; with width 200 the first dot's value here is
                 // 200 * 0.1 + 900 = 920.
-                animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(this.ActualWidth * 0.1 + repeatOffset, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(1000))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
-                animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(this.ActualWidth + repeatOffset, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(1300))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
+                animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(this.ActualWidth * 0.1 + xOffset, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(1000))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
+                animation.KeyFrames.Add(new System.Windows.Media.Animation.EasingDoubleKeyFrame(this.ActualWidth + xOffset, System.Windows.Media.Animation.KeyTime.FromTimeSpan(System.TimeSpan.FromMilliseconds(1300))) { EasingFunction = new System.Windows.Media.Animation.CubicEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut } });
                 System.Windows.Media.Animation.Storyboard storyboard = new System.Windows.Media.Animation.Storyboard();
-                storyboard.BeginTime = duration;
+                storyboard.BeginTime = beginTime;
                 System.Windows.Media.Animation.Storyboard.SetTargetName(storyboard, StringTable.Get(9464) + circle.Name);
                 System.Windows.Media.Animation.Storyboard.SetTargetProperty(storyboard, new System.Windows.PropertyPath(System.Windows.Media.TranslateTransform.XProperty));
                 storyboard.Children.Add(animation);
@@ -54,8 +54,8 @@ namespace AlertDialogs
                 storyboard.Begin();
                 // Dots start 200 ms apart (700, 900, 1100, 1300, 1500 ms) and each later dot
                 // travels 200 less (offsets 900 down to 100).
-                durationOffset += 200;
-                repeatOffset -= 200;
+                beginTimeOffset += 200;
+                xOffset -= 200;
             }
         }
 

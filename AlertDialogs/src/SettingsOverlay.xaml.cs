@@ -112,7 +112,7 @@ namespace AlertDialogs
         }
 
         //Ocultar janela
-        public void ShowPanel()
+        public void FadeOutPanel()
         {
             // The panel is hidden before the fade, so only the dimmed canvas fades out. The window
             // then closes without saving.
@@ -164,7 +164,7 @@ namespace AlertDialogs
         //Fechar a tela
         private void CloseOptions()
         {
-            ShowPanel();
+            FadeOutPanel();
         }
 
         //Remover handlers
@@ -175,15 +175,15 @@ namespace AlertDialogs
                 // The property is static, so the button argument is ignored. Any reflection
                 // failure, including a null property or method lookup, is swallowed and leaves the
                 // handlers attached.
-                object targetBtnObj = typeof(UIElement).GetProperty("_globalStyleClassHandlers", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(button, null);
-                if (targetBtnObj != null)
+                object handlersStore = typeof(UIElement).GetProperty("_globalStyleClassHandlers", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(button, null);
+                if (handlersStore != null)
                 {
-                    System.Reflection.MethodInfo methodInfo = targetBtnObj.GetType().GetMethod("GetRoutedEventHandlers", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-                    foreach (RoutedEventHandlerInfo targetBtnHandlerCP in (RoutedEventHandlerInfo[])methodInfo.Invoke(targetBtnObj, new object[] { Button.ClickEvent }))
+                    System.Reflection.MethodInfo getHandlers = handlersStore.GetType().GetMethod("GetRoutedEventHandlers", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                    foreach (RoutedEventHandlerInfo targetBtnHandlerCP in (RoutedEventHandlerInfo[])getHandlers.Invoke(handlersStore, new object[] { Button.ClickEvent }))
                     {
                         button.RemoveHandler(Button.ClickEvent, targetBtnHandlerCP.Handler);
                     }
-                    foreach (RoutedEventHandlerInfo targetBtnHandlerCP in (RoutedEventHandlerInfo[])methodInfo.Invoke(targetBtnObj, new object[] { UIElement.TouchUpEvent }))
+                    foreach (RoutedEventHandlerInfo targetBtnHandlerCP in (RoutedEventHandlerInfo[])getHandlers.Invoke(handlersStore, new object[] { UIElement.TouchUpEvent }))
                     {
                         button.RemoveHandler(UIElement.TouchUpEvent, targetBtnHandlerCP.Handler);
                     }

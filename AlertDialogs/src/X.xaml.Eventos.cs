@@ -47,7 +47,7 @@ namespace AlertDialogs
         {
             public void Exibir()
             {
-                Owner.UpdateLabel.Text = Message;
+                Owner.StatusLabel.Text = Message;
             }
         }
 
@@ -55,7 +55,7 @@ namespace AlertDialogs
         {
             public void Exibir()
             {
-                Owner.VersionLabel.Text = Progress.ToString("0") + "%";
+                Owner.ProgressLabel.Text = Progress.ToString("0") + "%";
             }
         }
     }

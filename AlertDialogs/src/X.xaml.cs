@@ -123,13 +123,13 @@ namespace AlertDialogs
         {  
             try  
             {  
-                OutputInfo(S.TextLoading);  
+                OutputInfo(Textos.TextLoading);  
   
                 // Verificar versão.  
                 Version versaoAtual = Application.ResourceAssembly.GetName().Version;  
                 Dictionary<string, string> headerRequest = new Dictionary<string, string>();  
-                headerRequest.Add(S.HeaderCOD, S.HeaderCOD_V);  
-                headerRequest.Add(S.HeaderVersion, versaoAtual.ToString().Replace(S.PontoVersao, string.Empty));  
+                headerRequest.Add(Textos.HeaderCOD, Textos.HeaderCOD_V);  
+                headerRequest.Add(Textos.HeaderVersion, versaoAtual.ToString().Replace(Textos.PontoVersao, string.Empty));  
                 AppState.DefinirModulo(GradeKind.Atualizacao);  
                 Data.Repositories.OperationResult<int> NovaVersao = JsonHelper<Data.Repositories.OperationResult<int>>.Deserialize(CertificateValidation.Requisitar(FlagKind.VerificarVersao, GradeKind.Atualizacao, headerRequest, 0));  
                 if (NovaVersao.status)  
@@ -139,24 +139,24 @@ namespace AlertDialogs
                     if (versaoProcessada > versaoAtual)  
                     {  
                         string DirUpdateExtracted = DownloadUpdates(versaoProcessada);  
-                        string caminhoAtualizador = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + S.Updater;  
-                        Process processoAtualizador = Process.Start(caminhoAtualizador, string.Concat(new object[] { S.Aspas, 1, S.SeparadorArgumentos, versaoProcessada.ToString(), S.Aspas }));  
+                        string caminhoAtualizador = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + Textos.Updater;  
+                        Process processoAtualizador = Process.Start(caminhoAtualizador, string.Concat(new object[] { Textos.Aspas, 1, Textos.SeparadorArgumentos, versaoProcessada.ToString(), Textos.Aspas }));  
                         Environment.Exit(0);  
                     }  
                     atualizacaoForcada = false;  
                 }  
                 else  
                 {  
-                    throw new RetryableException(S.VerificarVersao, new Exception(NovaVersao.exception), false);  
+                    throw new RetryableException(Textos.VerificarVersao, new Exception(NovaVersao.exception), false);  
                 }  
             }  
             catch (System.Net.WebException e)  
             {  
-                throw RetryableException.FromWebException(S.VerificarVersao, e);  
+                throw RetryableException.FromWebException(Textos.VerificarVersao, e);  
             }  
             catch (Exception e)  
             {  
-                throw new RetryableException(S.VerificarVersao, e, false);  
+                throw new RetryableException(Textos.VerificarVersao, e, false);  
             }  
         }  
   
@@ -169,7 +169,7 @@ namespace AlertDialogs
         /// <exception cref="RetryableException"></exception>  
         private string DownloadUpdates(Version VersaoRecebida)  
         {  
-            string local = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + S.PastaAtualizacao;  
+            string local = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + Textos.PastaAtualizacao;  
             if (!Directory.Exists(local))  
             {  
                 DirectoryInfo diretorio = Directory.CreateDirectory(local);  
@@ -180,8 +180,8 @@ namespace AlertDialogs
                 try  
                 {  
                     FileDownloader downloader = new FileDownloader();  
-                    string arquivoDestino = S.ArquivoUpdate;  
-                    downloader.Baixar(arquivoDestino, local, S.ArquivoDestino);  
+                    string arquivoDestino = Textos.ArquivoUpdate;  
+                    downloader.Baixar(arquivoDestino, local, Textos.ArquivoDestino);  
                     break;  
                 }  
                 catch (Exception e)  
@@ -189,12 +189,12 @@ namespace AlertDialogs
                     tentativas++;  
                     if (tentativas >= 3)  
                     {  
-                        throw new RetryableException(S.BaixarAtualizacao + VersaoRecebida.ToString(), e);  
+                        throw new RetryableException(Textos.BaixarAtualizacao + VersaoRecebida.ToString(), e);  
                     }  
                     continue;  
                 }  
             }  
-            return local + S.ArquivoDestino;  
+            return local + Textos.ArquivoDestino;  
         }  
 
         /// <summary>  
@@ -211,15 +211,15 @@ namespace AlertDialogs
                 VerificarAtualizacao(0);  
             }  
             OutputProgress(100);  
-            OutputInfo(S.TextDones);  
+            OutputInfo(Textos.TextDones);  
         }  
           
         /// <summary>  
-        /// Mostrar a versão no campo StatusLabel.  
+        /// Mostrar a versão no campo VersionLabel.  
         /// </summary>  
         private void ShowVersion()  
         {  
-            this.StatusLabel.Text = AppState.versao.ToString();  
+            this.VersionLabel.Text = AppState.versao.ToString();  
         }  
           
         /// <summary>  

@@ -85,12 +85,12 @@ namespace AlertDialogs.Tests
         [Fact]
         public void VersionCheckGivesTheLatestVersionAndRefusesAnotherProgram()
         {
-            Dictionary<string, string> cabecalhos = new Dictionary<string, string> { { S.HeaderCOD, S.HeaderCOD_V }, { S.HeaderVersion, "1000" } };
+            Dictionary<string, string> cabecalhos = new Dictionary<string, string> { { Textos.HeaderCOD, Textos.HeaderCOD_V }, { Textos.HeaderVersion, "1000" } };
             OperationResult<int> versao = JsonHelper<OperationResult<int>>.Deserialize(CertificateValidation.Requisitar(FlagKind.VerificarVersao, GradeKind.Atualizacao, cabecalhos, 0));
             Assert.True(versao.status);
             Assert.Equal(1000, versao.objetoRetorno);
 
-            cabecalhos[S.HeaderCOD] = "outro";
+            cabecalhos[Textos.HeaderCOD] = "outro";
             OperationResult<int> recusada = JsonHelper<OperationResult<int>>.Deserialize(CertificateValidation.Requisitar(FlagKind.VerificarVersao, GradeKind.Atualizacao, cabecalhos, 0));
             Assert.False(recusada.status);
             Assert.NotEmpty(recusada.exception);

@@ -3,7 +3,7 @@ namespace AlertDialogs
     /// <summary>
     /// Named strings of the splash (X.xaml.cs) and the title bar (G.xaml.cs).
     /// </summary>
-    public static class S
+    public static class Textos
     {
         public const string TextLoading = "Carregando...";
         public const string TextDones = "Concluído.";
