@@ -93,7 +93,7 @@ namespace AlertDialogs {
             _resultadoAlerta = LevelKind.AlertaResultado_Cancelar;
             // ShowDialog blocks until the window closes. Its bool result is not used; the outcome
             // comes from _resultadoAlerta.
-            System.Nullable<bool> resultado = _alerta.ShowDialog();
+            _alerta.ShowDialog();
             return (_resultadoAlerta);
         }
         

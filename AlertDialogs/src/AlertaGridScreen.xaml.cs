@@ -122,7 +122,7 @@ namespace AlertDialogs
             }
             _alerta.Configure(message, title, icon, buttons, true);
             _resultadoAlerta = LevelKind.AlertaResultado_Fechar;
-            bool? dr = _alerta.ShowDialog();
+            _alerta.ShowDialog();
             return _resultadoAlerta;
         }
 

@@ -70,7 +70,7 @@ namespace AlertDialogs
                 #region Opacity
                 DoubleAnimation AdaOpacity = new DoubleAnimation();
 
-                AdaOpacity.From = (double)0;
+                AdaOpacity.From = 0;
                 AdaOpacity.To = 1;
                 AdaOpacity.Duration = new Duration(TimeSpan.FromMilliseconds(150));
 
@@ -89,11 +89,11 @@ namespace AlertDialogs
                 // (0,5,-10,5), both ending at (10,5,10,5).
                 if (el.GetType() == typeof(TextBox))
                 {
-                    AniMargin.From = new Thickness(el.Margin.Left + margin, el.Margin.Top, (double)0, el.Margin.Bottom);
+                    AniMargin.From = new Thickness(el.Margin.Left + margin, el.Margin.Top, 0, el.Margin.Bottom);
                 }
                 else
                 {
-                    AniMargin.From = new Thickness((double)0, el.Margin.Top, el.Margin.Right - margin, el.Margin.Bottom);
+                    AniMargin.From = new Thickness(0, el.Margin.Top, el.Margin.Right - margin, el.Margin.Bottom);
                 }
                 AniMargin.To = new Thickness(el.Margin.Left, el.Margin.Top, el.Margin.Right, el.Margin.Bottom);
                 AniMargin.Duration = new Duration(TimeSpan.FromMilliseconds(50));

@@ -185,7 +185,7 @@ namespace AlertDialogs {
             get {
                 // The parameter is read again on every access and converted to double. Nothing is
                 // cached in this class.
-                return (double)PelveVik.Componentes.Utilitarios.Geral.GeralUtil.paramTimeOutRequisicaoAPICliente();
+                return PelveVik.Componentes.Utilitarios.Geral.GeralUtil.paramTimeOutRequisicaoAPICliente();
             }
         }
 

@@ -211,8 +211,7 @@ namespace AlertDialogs
             StringBuilder valores = new StringBuilder();
 
             valores.Append(" where idempresa = ");
-            int idEmpresa = AppState.idEmpresa;
-            valores.Append(idEmpresa.ToString());
+            valores.Append(AppState.idEmpresa.ToString());
             valores.Append("and logindousuario = ");
             valores.Append("and senha = ");
 
@@ -357,7 +356,7 @@ namespace AlertDialogs
             // Both continuations are created from the UI thread, so they run on its dispatcher.
             // Invoke inside them therefore runs inline. If the constructor threw, o.Result throws
             // an AggregateException here.
-            Task task_persist = tr.ContinueWith((o) =>
+            tr.ContinueWith((o) =>
             {
                 this.Dispatcher.Invoke(new System.Action(() =>
                 {
@@ -386,7 +385,7 @@ namespace AlertDialogs
 
             // Restores the panel whatever the result: the spinner is removed and the button and
             // fields come back before the next screen or the alert.
-            Task task_informacoes = tr.ContinueWith((o) =>
+            tr.ContinueWith((o) =>
             {
                 this.Dispatcher.Invoke(new System.Action(() =>
                 {
@@ -496,7 +495,7 @@ namespace AlertDialogs
 
             // This continuation restores the controls for every outcome. The message continuation
             // below decides what to show.
-            Task task_controles = tr.ContinueWith((o) =>
+            tr.ContinueWith((o) =>
             {
                 this.RecoveryPanel.Children.Remove(indeterminateProgressBar);
                 SendButton.Visibility = Visibility.Visible;
@@ -504,7 +503,7 @@ namespace AlertDialogs
                 HabilitaDesabilitaControles(true);
             }, CancellationToken.None, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
 
-            Task task_mensagem = tr.ContinueWith((o) =>
+            tr.ContinueWith((o) =>
             {
                 AlertWindow.ShowAlert(this, o.Result.Retorno, "PelveVik - Login de Usuário", o.Result.Acesso ? ItemKind.Informacao : ItemKind.Erro, StatusKind.Ok, false);
 
@@ -617,8 +616,7 @@ namespace AlertDialogs
                     valores.Append(AppState.empresa.idEmpresa);
                     valores.Append("and cliente_idcliente = ");
 
-                    long idCliente = AppState.cliente.idCliente;
-                    valores.Append(idCliente.ToString());
+                    valores.Append(AppState.cliente.idCliente.ToString());
                     valores.Append("and senha = ");
                     valores.Append("and logindousuario = ");
 

@@ -144,7 +144,7 @@ namespace AlertDialogs {
             }
             catch
             {
-                AlertWindow.ShowAlert((Window)this, "Não foi possível acessar o endereço da página: ", "Erro", ItemKind.Erro, StatusKind.Ok, true);
+                AlertWindow.ShowAlert(this, "Não foi possível acessar o endereço da página: ", "Erro", ItemKind.Erro, StatusKind.Ok, true);
             }
 
             pgUrl.Clear();
@@ -170,7 +170,7 @@ namespace AlertDialogs {
             }
             catch
             {
-                AlertWindow.ShowAlert((Window)this, "Não foi possível acessar o endereço da página: ", "Erro", ItemKind.Erro, StatusKind.Ok, true);
+                AlertWindow.ShowAlert(this, "Não foi possível acessar o endereço da página: ", "Erro", ItemKind.Erro, StatusKind.Ok, true);
             }
             
             sb.Clear();
@@ -196,7 +196,7 @@ namespace AlertDialogs {
 
         private void btnOnline_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            Process.Start(string.Format("http://www.fotolab.example/DesktopModules/DORSANO/Default.aspx?TabId={0}", this.FrmLoginCripto((long)AppState.empresa.idEmpresa)));
+            Process.Start(string.Format("http://www.fotolab.example/DesktopModules/DORSANO/Default.aspx?TabId={0}", this.FrmLoginCripto(AppState.empresa.idEmpresa)));
         }
 
         private void btnFotografo_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -217,8 +217,7 @@ namespace AlertDialogs {
                 //verificar se todos os arquivos estão nos diretorios
                 foreach (Arquivo oArquivo in AppState.lArquivosProfissional)
                 {
-                    string arq = oArquivo.nome;
-                    arq = oArquivo.nome.Replace("idempresa", "idEmpresa");
+                    string arq = oArquivo.nome.Replace("idempresa", "idEmpresa");
                     arq = arq.Replace("IdEmpresa", "idEmpresa");
 
                     arq = arq.Replace("BMP", "bmp");
@@ -249,7 +248,7 @@ namespace AlertDialogs {
                 try { Directory.Delete(pastaPai, true); }
                 catch { }
 
-                _alerta = AlertWindow.ShowAlertWindow((System.Windows.Window)this, "", "Aguarde baixando arquivos...", StatusKind.Nenhum, true);
+                _alerta = AlertWindow.ShowAlertWindow(this, "", "Aguarde baixando arquivos...", StatusKind.Nenhum, true);
                 _totalArquivos = AppState.lArquivosProfissional.Count;
                 _lArquivosBaixar = new List<Arquivo>();
                 _lArquivosBaixar.AddRange(AppState.lArquivosProfissional);
@@ -273,8 +272,7 @@ namespace AlertDialogs {
                 //verificar se todos os arquivos estão nos diretorios
                 foreach (Arquivo oArquivo in AppState.lArquivosFotolivro)
                 {
-                    string arq = oArquivo.nome;
-                    arq = oArquivo.nome.Replace("idempresa", "idEmpresa");
+                    string arq = oArquivo.nome.Replace("idempresa", "idEmpresa");
                     arq = arq.Replace("IdEmpresa", "idEmpresa");
 
                     arq = arq.Replace("BMP", "bmp");
@@ -304,7 +302,7 @@ namespace AlertDialogs {
             if (!arquivosValidos)
             {
                 //baixar arquivos do site
-                _alerta = AlertWindow.ShowAlertWindow((System.Windows.Window)this, "", "Aguarde baixando arquivos...", StatusKind.Nenhum, true);
+                _alerta = AlertWindow.ShowAlertWindow(this, "", "Aguarde baixando arquivos...", StatusKind.Nenhum, true);
                 _totalArquivos = AppState.lArquivosFotolivro.Count;
                 _lArquivosBaixar = new List<Arquivo>();
                 _lArquivosBaixar.AddRange(AppState.lArquivosFotolivro);
@@ -343,24 +341,22 @@ namespace AlertDialogs {
         private void FalhaDownload()
         {
             _alerta.Close();
-            AlertWindow.ShowAlert((Window)this, "Não foi possível baixar os arquivos necessários.", "Atenção", ItemKind.Erro, StatusKind.Ok, true);
+            AlertWindow.ShowAlert(this, "Não foi possível baixar os arquivos necessários.", "Atenção", ItemKind.Erro, StatusKind.Ok, true);
         }
 
         private void IniciarAplicativo()
         {
-            List<RevelationLocation> source = AppState.locaisRevelacao;
-
-            int quantidadeLocais = Enumerable.Count(Enumerable.Where(source, e => e.isProfissional));
+            int quantidadeLocais = Enumerable.Count(Enumerable.Where(AppState.locaisRevelacao, e => e.isProfissional));
             if (quantidadeLocais > 1)
             {
-                if (AlertWindow2.Show((System.Windows.Window)this, "Servicos") == LevelKind.AlertaResultado_Cancelar)
+                if (AlertWindow2.Show(this, "Servicos") == LevelKind.AlertaResultado_Cancelar)
                     return;
             }
             else
             {
                 if (quantidadeLocais == 0)
                 {
-                    AlertWindow.ShowAlert((Window)this, "Local de revelação não encontrado", "Erro", ItemKind.Erro, StatusKind.Ok, true);
+                    AlertWindow.ShowAlert(this, "Local de revelação não encontrado", "Erro", ItemKind.Erro, StatusKind.Ok, true);
                     return;
                 }
                 AppState.localRevelacao = Enumerable.First(Enumerable.Where(AppState.locaisRevelacao, e => e.isProfissional));
@@ -392,19 +388,17 @@ namespace AlertDialogs {
 
         private void IniciarAplicativoFotoLivro()
         {
-            List<RevelationLocation> source = AppState.locaisRevelacao;
-
-            int quantidadeLocais = Enumerable.Count(Enumerable.Where(source, e => e.isFotoLivro));
+            int quantidadeLocais = Enumerable.Count(Enumerable.Where(AppState.locaisRevelacao, e => e.isFotoLivro));
             if (quantidadeLocais > 1)
             {
-                if (AlertWindow2.Show((System.Windows.Window)this, "Fotolivro") == LevelKind.AlertaResultado_Cancelar)
+                if (AlertWindow2.Show(this, "Fotolivro") == LevelKind.AlertaResultado_Cancelar)
                     return;
             }
             else
             {
                 if (quantidadeLocais == 0)
                 {
-                    AlertWindow.ShowAlert((Window)this, "Local de revelação não encontrado", "Erro", ItemKind.Erro, StatusKind.Ok, true);
+                    AlertWindow.ShowAlert(this, "Local de revelação não encontrado", "Erro", ItemKind.Erro, StatusKind.Ok, true);
                     return;
                 }
                 AppState.localRevelacao = Enumerable.First(Enumerable.Where(AppState.locaisRevelacao, e => e.isFotoLivro));
@@ -592,11 +586,10 @@ namespace AlertDialogs {
             }
             string StrCripto = StringC + QuantCaracteres;
             string prefixo = QuantCaracteres.ToString();
-            string texto = StrCripto.ToString();
-            int posicao = StrCripto.ToString().Length - 1;
+            int posicao = StrCripto.Length - 1;
             int aleatorio = rnd.Next(0, 99);
-            string comAleatorio = texto.Insert(posicao, aleatorio.ToString());
-            int posicaoFinal = StrCripto.ToString().Length + 1;
+            string comAleatorio = StrCripto.Insert(posicao, aleatorio.ToString());
+            int posicaoFinal = StrCripto.Length + 1;
             aleatorio = rnd.Next(0, 9);
             return prefixo + comAleatorio.Insert(posicaoFinal, aleatorio.ToString());
         }

@@ -24,11 +24,8 @@ namespace AlertDialogs {
         /// App_DispatcherUnhandledException
         /// </summary>
         private void App_DispatcherUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e) {
-            object[] dados = new object[2];
-            dados[0] = StringTable.Get(2107);
-            dados[1] = e.Exception;
-            Log.EscreverLog(dados);
-            MessageBoxResult mb = MessageBox.Show("Foi identificado um erro neste aplicativo. Contate o suporte para averiguação técnica. Segue informaçãoes técnicas: " + e.Exception.ToString());
+            Log.EscreverLog(new object[] { StringTable.Get(2107), e.Exception });
+            MessageBox.Show("Foi identificado um erro neste aplicativo. Contate o suporte para averiguação técnica. Segue informaçãoes técnicas: " + e.Exception.ToString());
         }
         
         /// <summary>

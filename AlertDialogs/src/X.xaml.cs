@@ -66,8 +66,8 @@ namespace AlertDialogs
             contexto.Owner = this;  
             contexto.RetryCount = tentativas;  
             Task tarefa = Task.Factory.StartNew(new Action(ProcessAll));  
-            Task conclusao = tarefa.ContinueWith(new Action<Task>(ConcluirCarregamento), CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());  
-            Task falha = tarefa.ContinueWith(new Action<Task>(contexto.TratarFalha), CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());  
+            tarefa.ContinueWith(new Action<Task>(ConcluirCarregamento), CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());  
+            tarefa.ContinueWith(new Action<Task>(contexto.TratarFalha), CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());  
         }  
 
         /// <summary>  
@@ -78,7 +78,7 @@ namespace AlertDialogs
             StatusContext contexto = new StatusContext();  
             contexto.Owner = this;  
             contexto.Message = mensagem;  
-            object _ = this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(contexto.Exibir));  
+            this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(contexto.Exibir));  
         }  
 
         /// <summary>  
@@ -89,7 +89,7 @@ namespace AlertDialogs
             ProgressContext contexto = new ProgressContext();  
             contexto.Owner = this;  
             contexto.Progress = progresso;  
-            object _ = this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(contexto.Exibir));  
+            this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(contexto.Exibir));  
         }  
           
         /// <summary>  
@@ -138,9 +138,9 @@ namespace AlertDialogs
                     Version versaoProcessada = new Version((int)char.GetNumericValue(VersaoNormalizada[0]), (int)char.GetNumericValue(VersaoNormalizada[1]), (int)char.GetNumericValue(VersaoNormalizada[2]), (int)char.GetNumericValue(VersaoNormalizada[3]));  
                     if (versaoProcessada > versaoAtual)  
                     {  
-                        string DirUpdateExtracted = DownloadUpdates(versaoProcessada);  
+                        DownloadUpdates(versaoProcessada);  
                         string caminhoAtualizador = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + Textos.Updater;  
-                        Process processoAtualizador = Process.Start(caminhoAtualizador, string.Concat(new object[] { Textos.Aspas, 1, Textos.SeparadorArgumentos, versaoProcessada.ToString(), Textos.Aspas }));  
+                        Process.Start(caminhoAtualizador, string.Concat(new object[] { Textos.Aspas, 1, Textos.SeparadorArgumentos, versaoProcessada.ToString(), Textos.Aspas }));  
                         Environment.Exit(0);  
                     }  
                     atualizacaoForcada = false;  
@@ -172,7 +172,7 @@ namespace AlertDialogs
             string local = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + Textos.PastaAtualizacao;  
             if (!Directory.Exists(local))  
             {  
-                DirectoryInfo diretorio = Directory.CreateDirectory(local);  
+                Directory.CreateDirectory(local);  
             }  
             int tentativas = 0;  
             while (tentativas <= 2)  
@@ -180,8 +180,7 @@ namespace AlertDialogs
                 try  
                 {  
                     FileDownloader downloader = new FileDownloader();  
-                    string arquivoDestino = Textos.ArquivoUpdate;  
-                    downloader.Baixar(arquivoDestino, local, Textos.ArquivoDestino);  
+                    downloader.Baixar(Textos.ArquivoUpdate, local, Textos.ArquivoDestino);  
                     break;  
                 }  
                 catch (Exception e)  
@@ -204,7 +203,7 @@ namespace AlertDialogs
         {  
             ConfigurarRede();  
             AppState.CarregarConfiguracao();  
-            object _ = this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(ShowVersion));  
+            this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(ShowVersion));  
             AppState.CarregarRecursos();  
             if (atualizacaoForcada)  
             {  
